@@ -43,6 +43,62 @@ namespace OPCTypeLibrary
 }
 namespace OPCTypeLibrary
 {
+	using System;
+	using System.Collections.Generic;
+	using System.Runtime.InteropServices.ComTypes;
+
+	/// <summary>
+	/// Serves _ICAENHVServicesEvents_Event: a sink helper a handler, on the server's connection point.
+	///</summary>
+	internal sealed class _ICAENHVServicesEvents_EventProvider : _ICAENHVServicesEvents_Event, IDisposable
+	{
+		private IConnectionPoint m_ConnectionPoint;
+		private List<_ICAENHVServicesEvents_SinkHelper> m_aEventSinkHelpers = new List<_ICAENHVServicesEvents_SinkHelper>();
+
+		public _ICAENHVServicesEvents_EventProvider(object pointContainer)
+		{
+			Guid iid = typeof(_ICAENHVServicesEvents).GUID;
+			((IConnectionPointContainer)pointContainer).FindConnectionPoint(ref iid, out m_ConnectionPoint);
+		}
+
+		private void Advise(_ICAENHVServicesEvents_SinkHelper sink)
+		{
+			m_ConnectionPoint.Advise(sink, out sink.m_dwCookie);
+			m_aEventSinkHelpers.Add(sink);
+		}
+
+		private void Unadvise(Predicate<_ICAENHVServicesEvents_SinkHelper> isHandlersSink)
+		{
+			_ICAENHVServicesEvents_SinkHelper sink = m_aEventSinkHelpers.Find(isHandlersSink);
+			if( sink == null )
+				return;
+			m_ConnectionPoint.Unadvise(sink.m_dwCookie);
+			m_aEventSinkHelpers.Remove(sink);
+		}
+
+		public event _ICAENHVServicesEvents_ServerShutDownEventHandler ServerShutDown
+		{
+			add { Advise(new _ICAENHVServicesEvents_SinkHelper { m_ServerShutDownDelegate = value }); }
+			remove { Unadvise(sink => value != null && sink.m_ServerShutDownDelegate == value); }
+		}
+
+		public event _ICAENHVServicesEvents_ChangeNotifyEventHandler ChangeNotify
+		{
+			add { Advise(new _ICAENHVServicesEvents_SinkHelper { m_ChangeNotifyDelegate = value }); }
+			remove { Unadvise(sink => value != null && sink.m_ChangeNotifyDelegate == value); }
+		}
+
+		public void Dispose()
+		{
+			foreach( _ICAENHVServicesEvents_SinkHelper sink in m_aEventSinkHelpers )
+				m_ConnectionPoint.Unadvise(sink.m_dwCookie);
+			m_aEventSinkHelpers.Clear();
+		}
+	}
+}
+namespace OPCTypeLibrary
+{
+	using System.Runtime.CompilerServices;
 	using System.Runtime.InteropServices;
 
 	/// <summary>
@@ -64,14 +120,17 @@ namespace OPCTypeLibrary
 		/// Getter and setter share dispatch id 3 because they form one indexed COM property,
 		/// EntryConfig[i].
 		/// </summary>
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 		[DispId(3)]
 		[return: MarshalAs(UnmanagedType.BStr)]
 		public virtual extern string get_EntryConfig(int i);
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 		[DispId(3)]
 		public virtual extern void set_EntryConfig(int i, [In, MarshalAs(UnmanagedType.BStr)] string pVal);
 		/// <summary>
 		/// Read-only indexed property; the server reports status for entry i.
 		/// </summary>
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 		[DispId(6)]
 		public virtual extern ConnStatTypes get_ConnectionStatus(int i);
 
@@ -132,7 +191,7 @@ namespace OPCTypeLibrary
 	/// <summary>
 	/// Events of the source interface _ICAENHVServicesEvents on the CoClass CAENHVServicesClass.
 	///</summary>
-	[ComVisible(false)]
+	[ComVisible(false), ComEventInterface(typeof(_ICAENHVServicesEvents), typeof(_ICAENHVServicesEvents_EventProvider))]
 	public interface _ICAENHVServicesEvents_Event
 	{
 		event _ICAENHVServicesEvents_ServerShutDownEventHandler ServerShutDown;

@@ -7,7 +7,7 @@ namespace OPServerConfigurator
 {
     static class Program
     {
-        public static CAENHVOPCServerModule.CAENHVOPCServiceClass opcService;
+        public static OPCTypeLibrary.CAENHVServicesClass opcService;
         public static bool isAdmin;
 
         /// <summary>
@@ -21,7 +21,7 @@ namespace OPServerConfigurator
             try
             {
                 /// Creo un oggetto relativo al CAEN HV OPC Service
-                opcService = new CAENHVOPCServerModule.CAENHVOPCServiceClass();
+                opcService = new OPCTypeLibrary.CAENHVServicesClass();
                 // Set only once the COM object is created; if the server is not registered, the
                 // constructor throws and Main returns after the error box.
                 restart = true;
