@@ -1,12 +1,12 @@
-/* Stand-in for the COM runtime (ole32.dll) and the HV server, for running the configurator under
- * Mono, where neither exists: one server object per process, with a fixed table of entries in
- * memory, all empty at start. No HV system answers here, so a configured entry reports ConnectionKo. */
+/* Stand-in for the COM runtime (ole32.dll) and the HV server under Mono: one server object per
+ * process, a fixed table of entries, empty at start; as no HV system answers, a configured entry
+ * reports ConnectionKo. */
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
 
 typedef int32_t HRESULT;
-typedef uint16_t *BSTR; /* Mono's: UTF-16 text after a 4-byte length in bytes, then two zero bytes */
+typedef uint16_t *BSTR; /* UTF-16 text after its length in bytes, then two zero bytes */
 typedef struct { uint32_t a; uint16_t b, c; uint8_t d[8]; } GUID;
 
 #define ENTRIES 16

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace OPServerConfigurator.Tests
 {
-    // One class, as the stand-in's table is one per process; it is also the server's connection point.
+    // One class, as the stand-in's table is one per process; also the server's connection point.
     public class ConfiguratorTests : IConnectionPointContainer, IConnectionPoint
     {
         private Dictionary<int, object> sinks = new Dictionary<int, object>();

@@ -21,7 +21,7 @@ namespace OPServerConfigurator
                 dataGridView1.Rows.Add(entry, Program.opcService.get_ConnectionStatus(i).ToString());
         }
 
-        // Writes the rows that are not empty back in order and ends the list with an empty entry.
+        // Writes the rows that are not empty back in order, then an empty entry to end the list.
         private void buttonApply_Click(object sender, EventArgs e)
         {
             int n = 0;
