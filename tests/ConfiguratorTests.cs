@@ -16,17 +16,17 @@ namespace OPServerConfigurator.Tests
         private Dictionary<int, object> sinks = new Dictionary<int, object>();
         private int cookies;
 
-        public void FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP)
+        void IConnectionPointContainer.FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP)
         {
             Assert.Equal(typeof(_ICAENHVServicesEvents).GUID, riid);
             ppCP = this;
         }
-        public void Advise(object pUnkSink, out int pdwCookie) => sinks.Add(pdwCookie = ++cookies, pUnkSink);
-        public void Unadvise(int dwCookie) => Assert.True(sinks.Remove(dwCookie));
-        public void EnumConnectionPoints(out IEnumConnectionPoints ppEnum) => throw new NotSupportedException();
-        public void GetConnectionInterface(out Guid pIID) => throw new NotSupportedException();
-        public void GetConnectionPointContainer(out IConnectionPointContainer ppCPC) => throw new NotSupportedException();
-        public void EnumConnections(out IEnumConnections ppEnum) => throw new NotSupportedException();
+        void IConnectionPoint.Advise(object pUnkSink, out int pdwCookie) => sinks.Add(pdwCookie = ++cookies, pUnkSink);
+        void IConnectionPoint.Unadvise(int dwCookie) => Assert.True(sinks.Remove(dwCookie));
+        void IConnectionPointContainer.EnumConnectionPoints(out IEnumConnectionPoints ppEnum) => throw new NotSupportedException();
+        void IConnectionPoint.GetConnectionInterface(out Guid pIID) => throw new NotSupportedException();
+        void IConnectionPoint.GetConnectionPointContainer(out IConnectionPointContainer ppCPC) => throw new NotSupportedException();
+        void IConnectionPoint.EnumConnections(out IEnumConnections ppEnum) => throw new NotSupportedException();
 
         [Fact]
         public void WindowListsTheEntriesAndApplyWritesThemBack()
