@@ -48,7 +48,7 @@ namespace OPCTypeLibrary
 	using System.Runtime.InteropServices.ComTypes;
 
 	/// <summary>
-	/// Serves _ICAENHVServicesEvents_Event: a sink helper a handler, on the server's connection point.
+	/// Serves _ICAENHVServicesEvents_Event: one sink helper per handler, on the server's connection point.
 	///</summary>
 	internal sealed class _ICAENHVServicesEvents_EventProvider : _ICAENHVServicesEvents_Event, IDisposable
 	{
