@@ -63,8 +63,9 @@ namespace OPServerConfigurator
                 String ver = Application.ProductVersion;
                 Application.Run(new Form1(ver));
             }
-            catch (Exception)
+            catch (Exception exp)
             {
+                MessageBox.Show(exp.ToString(), "CAEN HV OPC Configurator", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
         }
     }
