@@ -16,7 +16,7 @@ namespace OPServerConfigurator
         [STAThread]
         static void Main()
         {
-            bool restart = false;
+            bool serverPresent = false;
 
             try
             {
@@ -24,7 +24,7 @@ namespace OPServerConfigurator
                 opcService = new OPCTypeLibrary.CAENHVServicesClass();
                 // Set only once the COM object is created; if the server is not registered, the
                 // constructor throws and Main returns after the error box.
-                restart = true;
+                serverPresent = true;
             }
             catch
             {
@@ -32,7 +32,7 @@ namespace OPServerConfigurator
                     "CAEN HV OPC Configurator", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
 
-            if (!restart)
+            if (!serverPresent)
                 return;
 
             try
